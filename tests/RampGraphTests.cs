@@ -32,6 +32,20 @@ namespace Agilent.Analytical.UIShared.Tests
 
         public bool IsSticky { get; set; }
 
+        /// <summary>
+        /// The host's clients are the same client when their names are.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            TestClient other = obj as TestClient;
+            return other != null && other.DisplayName == this.DisplayName;
+        }
+
+        public override int GetHashCode()
+        {
+            return this.DisplayName.GetHashCode();
+        }
+
         public void RegraphRequest()
         {
             if (this.m_log != null)
@@ -118,7 +132,7 @@ namespace Agilent.Analytical.UIShared.Tests
             mouse.SetValue(null, MouseButtons.Left);
             try
             {
-                this.Raise<HotTrackEventHandler>("ObjectSelected")(this.Chart, e);
+                this.Handler<HotTrackEventHandler>("ObjectSelected")(this.Chart, e);
             }
             finally
             {
@@ -126,7 +140,7 @@ namespace Agilent.Analytical.UIShared.Tests
             }
         }
 
-        private T Raise<T>(string chartEvent) where T : class
+        private T Handler<T>(string chartEvent) where T : class
         {
             return typeof(ChartControl).GetField(chartEvent, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this.Chart) as T;
         }
@@ -371,10 +385,11 @@ namespace Agilent.Analytical.UIShared.Tests
             Assert.Equal(new object[] { inlet, aux }, this.Chart.Series.Skip(1).Select(s => s.Tag));
             Assert.False(aux.IsSticky);
 
-            this.m_graph.Register(inlet);
-            Assert.Same(inlet, this.Curve(1).Tag);
+            // The same client again, as a new instance: it takes over the curve and the stickiness.
+            TestClient again = this.RegisterPressure("Inlet");
+            Assert.Same(again, this.Curve(1).Tag);
             Assert.Single(this.Chart.Series.Skip(1));
-            Assert.True(inlet.IsSticky);
+            Assert.True(again.IsSticky);
         }
 
         [Fact]
@@ -417,7 +432,7 @@ namespace Agilent.Analytical.UIShared.Tests
         [Fact]
         public void DoubleClickStepsBackThroughZoomsThenResets()
         {
-            ChartZoomEventHandler zoom = this.Raise<ChartZoomEventHandler>("Zoom");
+            ChartZoomEventHandler zoom = this.Handler<ChartZoomEventHandler>("Zoom");
             for (int level = 1; level <= 3; level++)
             {
                 zoom(this.Chart, new ChartZoomEventArgs
