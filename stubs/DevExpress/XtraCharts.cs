@@ -328,9 +328,9 @@ namespace DevExpress.XtraCharts
                 yield break;
             }
 
+            bool isX = this == this.m_diagram.AxisX;
             foreach (Series series in this.m_diagram.m_chart.Series)
             {
-                bool isX = this == this.m_diagram.AxisX;
                 if (!isX && (series.View.AxisY ?? this.m_diagram.AxisY) != this)
                 {
                     continue;
