@@ -130,7 +130,7 @@ namespace Agilent.Analytical.UIShared
             List<Color> list = new List<Color>();
             foreach (string name in names)
             {
-                Color color = Color.FromName(name);
+                Color color = Color.FromName(name.Trim());
                 // Names that Color.FromName does not recognise give an ARGB value of 0 and are
                 // skipped. If none is recognised, the default colors are kept.
                 if (color.ToArgb() != 0)
@@ -1095,14 +1095,14 @@ namespace Agilent.Analytical.UIShared
                 int start_pos = chart.Series.Count;
                 // Scans from the last series down to index 1, so the oven series at 0 is skipped.
                 // The first match from the end is taken as this client's curve, and up to
-                // m_maxCurves-1 series just below it that carry the same Tag are removed. This
-                // turns a pressure/flow block back into a single ramp curve.
+                // m_maxCurves-1 series just below it, down to index 1, that carry the same Tag are
+                // removed. This turns a pressure/flow block back into a single ramp curve.
                 while (--start_pos > 0)
                 {
                     if (this.m_client.Equals(chart.Series[start_pos].Tag))
                     {
                         series = chart.Series[start_pos];
-                        for (int cnt = 1; cnt < m_maxCurves; cnt++)
+                        for (int cnt = 1; cnt < m_maxCurves && start_pos > 1; cnt++)
                         {
                             start_pos--;
                             if (this.m_client.Equals(chart.Series[start_pos].Tag))

@@ -198,7 +198,8 @@ namespace Agilent.Analytical.UIShared.Tests
         public void OtherClientRampGoesOnItsUnitsAxisAndIsReplacedByTheNextClient()
         {
             this.RegisterOven();
-            TestClient inlet = this.RegisterPressure("Inlet");
+            RampProgram pressure = new RampProgram { InitialValue = 10, Ramp = new RampLine[0] };
+            TestClient inlet = this.RegisterPressure("Inlet", pressure);
 
             Series curve = this.Curve(1);
             Assert.Same(inlet, curve.Tag);
@@ -209,6 +210,11 @@ namespace Agilent.Analytical.UIShared.Tests
             // CurveColors is "Red,NoSuchColor,Blue,Green": the unknown name is skipped.
             Assert.Equal(Color.Blue, curve.View.Color);
             Assert.Equal(10 * KPaPerPsi, curve.Points[0].Values[0], 6);
+
+            // Set again, with the velocity setting on (blocks of three), the curve is refreshed.
+            pressure.InitialValue = 20;
+            this.m_graph.Redraw(inlet);
+            Assert.Equal(20 * KPaPerPsi, this.Curve(1).Points[0].Values[0], 6);
 
             TestClient column = new TestClient("Column", () => this.m_graph.SetOtherRamp(OvenProgram(), UnitsTypes.Temperature));
             this.m_graph.Register(column);
