@@ -54,9 +54,9 @@ namespace Agilent.Analytical.UIShared
             plot.AxisX.ConstantLines[0].Title.Text = i18N.POST_RUN;
             plot.AxisX.Title.Text = i18N.Run_Time_min;
 
-            DevExpress.XtraCharts.ConstantLine c = plot.AxisX.ConstantLines[0];
-            c.Name = c.Title.Text;
-            c.ShowInLegend = false;
+            DevExpress.XtraCharts.ConstantLine postRunLine = plot.AxisX.ConstantLines[0];
+            postRunLine.Name = postRunLine.Title.Text;
+            postRunLine.ShowInLegend = false;
 
             // Registering UI Events
             contextGraphMenu.Opening += new CancelEventHandler(contextGraphMenu_Opening);
@@ -95,10 +95,10 @@ namespace Agilent.Analytical.UIShared
 
             // By default show two axis.
             // For 34678A RGA module, a third should show.
-            bool isShowPlotCount = Utility.GetConfigSetting<bool>("ShowColumnVelocity", false);
+            bool showColumnVelocity = Utility.GetConfigSetting<bool>("ShowColumnVelocity", false);
             // Sets the number of curves per pneumatics client: pressure and flow, plus velocity
             // when the setting is on. This also sets the block size used by SetOtherRamp.
-            m_maxCurves = isShowPlotCount ? 3 : 2;
+            m_maxCurves = showColumnVelocity ? 3 : 2;
         }
 
         private void SetPlotVisibility(DevExpress.Utils.DefaultBoolean vis = DevExpress.Utils.DefaultBoolean.False)
@@ -552,9 +552,9 @@ namespace Agilent.Analytical.UIShared
                 {
                     // A trailing "*" in the legend text marks a sticky curve. When the text
                     // already matches the state, the method returns at once.
-                    bool oldestate = series.LegendText.EndsWith("*");
+                    bool oldState = series.LegendText.EndsWith("*");
                     // restore the state when value are the same
-                    if (isSticky == oldestate)
+                    if (isSticky == oldState)
                     {
                         return;
                     }
