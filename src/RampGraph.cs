@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Agilent.Analytical.UIShared;
 
 namespace Agilent.Analytical.UIShared
 {
@@ -587,7 +586,7 @@ namespace Agilent.Analytical.UIShared
                 Clipboard.SetText(pos.NumericalArgument.ToString("G3"));
             }
 
-            this.lblInfo.Visible = (false);
+            this.lblInfo.Visible = false;
             DevExpress.XtraCharts.Series series = info.Series as DevExpress.XtraCharts.Series;
             if (series != null) // Hit Series
             {
@@ -640,7 +639,7 @@ namespace Agilent.Analytical.UIShared
                     {
                         // The series values are transformed via legend, so
                         // we should not transform them again.
-                        value = (double)series.Points[0].Values[0];
+                        value = series.Points[0].Values[0];
                     }
                     else
                     {
@@ -799,11 +798,11 @@ namespace Agilent.Analytical.UIShared
             if (this.m_GCPostrun == 0)
             {
                 ovenPost.AxisValue = 0;
-                ovenPost.Visible = (false);
+                ovenPost.Visible = false;
             }
             else
             {
-                ovenPost.Visible = (true);
+                ovenPost.Visible = true;
                 ovenPost.AxisValue = this.m_GCRuntime;
                 this.AddPoint(xylist, this.m_GCRuntime, scaleFactor * rp.PostRunValue);
                 this.AddPoint(xylist, this.m_GCRuntime + this.m_GCPostrun, scaleFactor * rp.PostRunValue);
