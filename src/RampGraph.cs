@@ -162,7 +162,7 @@ namespace Agilent.Analytical.UIShared
         {
             // The handler is copied to a local before it is called.
             EventHandler<EventArgs> show = ShowHelp;
-            if (ShowHelp != null)
+            if (show != null)
             {
                 show(this, e);
             }
@@ -208,7 +208,7 @@ namespace Agilent.Analytical.UIShared
         {
             if (m_client == null)
             {
-                // The user has the wrong best idea.
+                // No client is current, so there is nothing to make sticky.
                 return;
             }
 
